@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Maps store products to mascots and applies a completed purchase to the player.
+/// </summary>
+public class IAPGameImplementation : MonoBehaviour
+{
+
+    class MascotToProduct
+    {
+        public CharacterType mascot;
+        public IAPs product;
+
+        public MascotToProduct(CharacterType mascot, IAPs product)
+        {
+            this.mascot = mascot;
+            this.product = product;
+        }
+    }
+    /// <summary>
+    /// One entry per purchasable mascot; enum names need not match, e.g. Condor sells as Griffon
+    /// and Martin as Player.
+    /// </summary>
+    static readonly List<MascotToProduct> mascotToProduct;
+
+    static IAPGameImplementation()
+    {
+        List<MascotToProduct> mascotToProductList = new List<MascotToProduct>();
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Bull, IAPs.WildCow));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Coyote, IAPs.Coyote));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Puppy, IAPs.Puppy));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Buck, IAPs.Deer));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Insect, IAPs.Insect));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Knight, IAPs.Knight));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Astronaut, IAPs.Astronaut));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Bear, IAPs.Bear));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Bison, IAPs.Bison));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Cat, IAPs.WildCat));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Condor, IAPs.Griffon));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Diablo, IAPs.Diablo));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Horse, IAPs.Horse));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Pitbull, IAPs.Pitbull));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Robot, IAPs.Robot));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Teddy, IAPs.Teddy));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Grizzly, IAPs.WildBear));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Hawk, IAPs.WildHawk));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Martin, IAPs.Player));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Ninja, IAPs.Ninja));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Badger, IAPs.Badger));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Youtuber, IAPs.Youtuber));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Panda, IAPs.Panda));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.TheBoss, IAPs.TheBoss));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.LeBaller, IAPs.Dunker));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Zombie, IAPs.Zombie));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Aries, IAPs.Aries));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Batman, IAPs.Batman));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Superman, IAPs.Superman));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Gorilla, IAPs.Gorilla));
+        mascotToProductList.Add(new MascotToProduct(CharacterType.Pelican, IAPs.Pelican));
+        mascotToProduct = mascotToProductList;
+    }
+
+    public static IAPs GetProductNameFromMascot(CharacterType mascot)
+    {
+        // Find returns null for an unlisted mascot, so reading .product then throws.
+        return mascotToProduct.Find(x => x.mascot == mascot).product;
+    }
+
+    public static CharacterType GetMascotFromProduct(IAPs product)
+    {
+        // VIPTicket has no entry here and must be handled before this lookup.
+        return mascotToProduct.Find(x => x.product == product).mascot;
+    }
+
+    public void OnIAPBought(IAPs product, bool restoring)
+    {
+        // Restores re-grant past purchases and are not logged as new transactions.
+        if (!restoring)
+        {
+			SelbeDor.Transaction.InApp.Purchased.LogEvent(product.ToString());
+        }
+
+		switch (product)
+        {
+            case IAPs.VIPTicket:
+                VIP.SetAccountAsVIP();
+                break;
+
+            default:
+                // Any product other than VIPTicket is treated as a mascot unlock.
+                PlayerData.Instance.Unlock(GetMascotFromProduct(product));
+                SoundManager.Instance.PlayMascotUnlocked();
+                break;
+        }
+    }
+}

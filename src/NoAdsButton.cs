@@ -1,0 +1,38 @@
+using UnityEngine;
+using SelbeDor.Transaction.InApp;
+
+public class NoAdsButton : MonoBehaviour {
+
+    [SerializeField]
+    private GameObject loading;
+
+    /// <summary>
+    /// Subscribes to the static purchase event before buying so the success callback is not missed.
+    /// </summary>
+    public void OnNoAdsButtonClick()
+    {
+        IAPManager iapManager = IAPManager.GetInstance();
+        IAPManager.OnPurchased += OnInAppPurchased;
+        iapManager.SetLoadingObject(loading);
+        iapManager.BuyProduct(IAPs.NoAds);
+    }
+
+    /// <summary>
+    /// Unsubscribes after the first purchase so a later purchase from another button is not logged
+    /// as NoAds.
+    /// </summary>
+    private void OnInAppPurchased()
+    {
+        Purchased.LogEvent(IAPs.NoAds.ToString());
+        IAPManager.OnPurchased -= OnInAppPurchased;
+    }
+
+    /// <summary>
+    /// Also unsubscribes when disabled, so a static event never keeps a reference to a dead
+    /// component.
+    /// </summary>
+    void OnDisable()
+    {
+        IAPManager.OnPurchased -= OnInAppPurchased;
+    }
+}

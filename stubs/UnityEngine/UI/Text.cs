@@ -1,0 +1,8 @@
+// Stand-in for Unity UI's Text: a label's string (kept, not drawn).
+namespace UnityEngine.UI;
+
+public class Text : MaskableGraphic
+{
+    [field: SerializeField] public virtual string text { get; set; } = "";
+    [field: SerializeField] public int fontSize { get; set; } = 14;
+}

@@ -86,6 +86,9 @@ public class IAPGameImplementation : MonoBehaviour
             case IAPs.VIPTicket:
                 VIP.SetAccountAsVIP();
                 break;
+            case IAPs.NoAds:
+                CrimsonPlugins.AdAdapter.GetInstance().SupportFullScreen = false;
+                break;
 
             default:
                 // Any product other than VIPTicket is treated as a mascot unlock.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SelbeDor.Transaction.InApp;
+using static SelbeDor.Transaction.InApp;
 
 public class NoAdsButton : MonoBehaviour {
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using SelbeDor;
-using SelbeDor.PlayerInfo.CharacterUnlocked;
+using static SelbeDor.PlayerInfo.CharacterUnlocked;
 
 public class PrizeMachineController : MonoBehaviour
 {

@@ -1,0 +1,5 @@
+// The mascot's states during a run.
+public enum PlayerState
+{
+    Idle, Run, Jump, Dunk, RagDoll
+}

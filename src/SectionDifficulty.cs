@@ -1,0 +1,5 @@
+// How hard a section is; DifficultyProgression opens them by score.
+public enum SectionDifficulty
+{
+    Easy, Medium, Hard
+}

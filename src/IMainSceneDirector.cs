@@ -1,0 +1,8 @@
+// What the Main scene asks of the game director.
+public interface IMainSceneDirector
+{
+    void StartGame();
+    void OpenStore();
+    void OpenOptions();
+    void OpenVIPExplain();
+}

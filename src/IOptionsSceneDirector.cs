@@ -1,0 +1,5 @@
+// What the Options scene asks of the game director.
+public interface IOptionsSceneDirector
+{
+    void BackToMainScene();
+}

@@ -1,0 +1,5 @@
+// What the PlayFab scene asks of the game director.
+public interface IPlayFabSceneDirector
+{
+    void LoadGameFirstTime();
+}

@@ -1,0 +1,5 @@
+// What the PrizeMachine scene asks of the game director.
+public interface IPrizeMachineSceneDirector
+{
+    void BackToStore();
+}

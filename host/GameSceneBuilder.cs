@@ -55,7 +55,7 @@ public static class GameSceneBuilder
         GameObject hud = Canvas("HUDCanvas", out SceneRatioAdjuster ratio);
         HUD hudPanel = Child<HUD>(hud, "HUD");
         Set(hudPanel, "coinsValue", Label(hudPanel.gameObject, "Coins", null), "scoreValue", Label(hudPanel.gameObject, "Score", null, 40));
-        GameObject pauseButton = Label(hud, "PauseButton", "II").gameObject;
+        GameObject pauseButton = Label(hudPanel.gameObject, "PauseButton", "II").gameObject;
         GameObject pauseScreen = Child(hud, "PauseScreen");
         Label(pauseScreen, "Title", "PAUSE");
         Label(pauseScreen, "ResumeButton", "RESUME");
@@ -85,10 +85,11 @@ public static class GameSceneBuilder
         Activate(prefabs, level, player, shadow, camera, levelDB, layers, stadium, floorCollider, hud, systems, manager);
     }
 
-    /// <summary>One section prefab per "Name Difficulty trampolines" entry (trampoline: L/M/H type and x); the first is 12 units after the start.</summary>
+    /// <summary>One section prefab per "Name Difficulty trampolines" entry (trampoline: L/M/H type and x); the first is 12 units after the start;
+    /// Start runs 4 s after a first-tap dunk, and its third trampoline comes just after the second's landing.</summary>
     static List<Section> Sections(GameObject prefabs)
     {
-        const string LAYOUTS = "Start Easy L0 L14|Easy1 Easy L0 L14 L28|Easy2 Easy M0 L16|Medium1 Medium M0 M16 M32|Medium2 Medium L0 H14|Hard1 Hard H0 H18 H36|Hard2 Hard H0 M18 H34";
+        const string LAYOUTS = "Start Easy L0 L25 L33|Easy1 Easy L0 L14 L28|Easy2 Easy M0 L16|Medium1 Medium M0 M16 M32|Medium2 Medium L0 H14|Hard1 Hard H0 H18 H36|Hard2 Hard H0 M18 H34";
         var sections = new List<Section>();
         foreach (string layout in LAYOUTS.Split('|'))
         {

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 
 // The continue screen after a crash: shows the run's score and either continues the run or ends it.
+// A button hides the screen at once: its unload waits behind the held MainScene load.
 public class ContinueSceneManager : MonoBehaviour
 {
     public static event Action<ContinueSceneManager> OnEnter;
@@ -25,11 +26,13 @@ public class ContinueSceneManager : MonoBehaviour
 
     public void OnContinueButtonClick()
     {
+        gameObject.SetActive(false);
         director.ContinueGame();
     }
 
     public void OnNoThanksButtonClick()
     {
+        gameObject.SetActive(false);
         director.LoadMainScreen();
     }
 }

@@ -125,6 +125,7 @@ public class GameplayManager : MonoBehaviour
 	{
         isInGameplay = false;
 		pauseController.OnAbortSession();
+        if (!director.IsMainScenePrecaching()) director.PrecacheMainScene();
         StartCoroutine(EndSessionCor(false));
     }
 

@@ -51,6 +51,7 @@ public class PauseController : MonoBehaviour
     /// </summary>
     public void OnAbortSession()
     {
+        pauseScreen.SetActive(false);
         if (IsPause)
         {
             IsPause = false;

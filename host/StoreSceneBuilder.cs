@@ -40,8 +40,11 @@ public static class StoreSceneBuilder
 
         GameObject buy = Label(canvas, "BuyButton", "BUY").gameObject;
         Label(canvas, "BackButton", "BACK");
+        GameObject loading = Loading(canvas);
+        Set(Label(canvas, "PlatiniumMemberButton", "PLATINUM MEMBER").gameObject.AddComponent<PlatiniumMemberButton>(), "loading", loading);
         Set(canvas.AddComponent<StoreSceneManager>(), "scroll", scroll, "dunksInfo", dunks, "likePanel", like, "customizationMenu", customization,
-            "lordsOfGravityPanel", lords, "mascotName", mascotName, "nextDrawButton", draw, "nextDrawProgressbar", progress, "buyButton", buy);
+            "lordsOfGravityPanel", lords, "mascotName", mascotName, "nextDrawButton", draw, "nextDrawProgressbar", progress, "buyButton", buy,
+            "loading", loading);
         Activate(prefabs, canvas);
     }
 

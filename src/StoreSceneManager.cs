@@ -25,6 +25,8 @@ public class StoreSceneManager : MonoBehaviour
     private NextDrawProgressbar nextDrawProgressbar;
     [SerializeField]
     private GameObject buyButton;
+    [SerializeField]
+    private GameObject loading;
 
     private IStoreSceneDirector director;
     private CharacterType shownCharacter;
@@ -58,6 +60,7 @@ public class StoreSceneManager : MonoBehaviour
 
     public void OnBuyButtonClick()
     {
+        IAPManager.GetInstance().SetLoadingObject(loading);
         IAPManager.GetInstance().BuyProduct(IAPGameImplementation.GetProductNameFromMascot(shownCharacter));
     }
 

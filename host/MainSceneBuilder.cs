@@ -86,8 +86,10 @@ public static class MainSceneBuilder
         Type kind = typeof(NewTrickUnlocker).GetNestedType("RightContentType", BindingFlags.NonPublic);
         IList right = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(contentType));
         GameObject[] holders = { count, claim, videoSkin.gameObject };
+        ready.SetActive(false);
         for (int i = 0; i < holders.Length; i++)
         {
+            holders[i].SetActive(false);
             right.Add(Set(Activator.CreateInstance(contentType, true), "type", Enum.ToObject(kind, i), "holder", holders[i]));
         }
 

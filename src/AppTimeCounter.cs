@@ -6,7 +6,7 @@ public class AppTimeCounter : MonoBehaviour
 {
     public static AppTimeCounter Instance { get; private set; }
 
-    float sessionSecondsFraction;
+    double sessionSecondsFraction;
 
     void Awake()
     {

@@ -18,12 +18,11 @@ public class NoAdsButton : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unsubscribes after the first purchase so a later purchase from another button is not logged
-    /// as NoAds.
+    /// Unsubscribes after the first purchase; IAPGameImplementation logs each purchase once, under
+    /// its own product name.
     /// </summary>
     private void OnInAppPurchased()
     {
-        Purchased.LogEvent(IAPs.NoAds.ToString());
         IAPManager.OnPurchased -= OnInAppPurchased;
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the rankings plugin's platform session: sign-in, score reports and the leaderboard screen.
+// Stand-in for the rankings plugin's platform account: sign-in, score reports and the leaderboard screen.
 namespace CrimsonPlugins
 {
     public interface IRankingInstance

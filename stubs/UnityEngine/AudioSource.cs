@@ -14,6 +14,4 @@ public sealed class AudioSource : Behaviour
     public void Play() => playing = clip != null;
     public void Stop() => playing = false;
     public void Pause() => playing = false;
-    public void UnPause() => playing = clip != null;
-    public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 }

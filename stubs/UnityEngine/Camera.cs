@@ -3,7 +3,6 @@ namespace UnityEngine;
 
 public sealed class Camera : Behaviour
 {
-    [field: SerializeField] public float orthographicSize { get; set; } = 5f;
 
     public static Camera main => System.Array.Find(FindObjectsOfType<Camera>(), c => c.CompareTag("MainCamera"));
 }

@@ -5,5 +5,4 @@ public sealed class CanvasGroup : Behaviour
 {
     [field: SerializeField] public float alpha { get; set; } = 1f;
     [field: SerializeField] public bool interactable { get; set; } = true;
-    [field: SerializeField] public bool blocksRaycasts { get; set; } = true;
 }

@@ -4,7 +4,6 @@ namespace UnityEngine;
 public static class Debug
 {
     public static void Log(object message, Object context = null) => Write(LogType.Log, message, "");
-    public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
     public static void LogWarning(object message, Object context = null) => Write(LogType.Warning, message, "");
     public static void LogError(object message, Object context = null) => Write(LogType.Error, message, "");
     public static void Break() { }

@@ -5,4 +5,3 @@ public enum LogType { Error, Assert, Warning, Log, Exception }
 
 public enum CollisionDetectionMode2D { Discrete, Continuous }
 
-public enum RigidbodyType2D { Dynamic, Kinematic, Static }

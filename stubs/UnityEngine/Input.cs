@@ -6,7 +6,6 @@ public static class Input
     internal static bool pending, down;
 
     public static bool GetMouseButtonDown(int button) => down && button == 0;
-    public static bool GetMouseButton(int button) => down && button == 0;
 
     internal static void NextFrame() => (down, pending) = (pending, false);
 }

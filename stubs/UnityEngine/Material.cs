@@ -15,7 +15,6 @@ public class Material : Object
         values = new Dictionary<string, object>(source.values);
     }
 
-    public bool HasProperty(string name) => values.ContainsKey(name);
     public void SetFloat(string name, float value) => values[name] = value;
     public float GetFloat(string name) => values.TryGetValue(name, out object v) ? (float)v : 0f;
     public void SetColor(string name, Color value) => values[name] = value;

@@ -11,8 +11,6 @@ public static class PlayerPrefs
     internal static string path;
 
     public static bool HasKey(string key) => values.ContainsKey(key);
-    public static void DeleteKey(string key) => values.Remove(key);
-    public static void DeleteAll() => values.Clear();
     public static int GetInt(string key, int defaultValue = 0) => values.GetValueOrDefault(key) is int x ? x : defaultValue;
     public static float GetFloat(string key, float defaultValue = 0f) => values.GetValueOrDefault(key) is float x ? x : defaultValue;
     public static string GetString(string key, string defaultValue = "") => values.GetValueOrDefault(key) as string ?? defaultValue;

@@ -5,6 +5,5 @@ public sealed class SpriteRenderer : Component
 {
     [field: SerializeField] public Sprite sprite { get; set; }
     [field: SerializeField] public Color color { get; set; } = Color.white;
-    [field: SerializeField] public int sortingOrder { get; set; }
     [field: SerializeField] public bool enabled { get; set; } = true;
 }

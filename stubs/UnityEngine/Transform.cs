@@ -35,7 +35,6 @@ public class Transform : Component, IEnumerable
 
     private static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
-    public void Translate(Vector3 translation) => position += rotation * translation;
 
     public void SetParent(Transform p) => SetParent(p, true);
 

@@ -1,6 +1,4 @@
-// Stand-in for Unity's UnityAction delegates (callbacks of UnityEvent).
+// Stand-in for Unity's UnityAction delegate (the namespace is imported by CharactersScroll).
 namespace UnityEngine.Events;
 
 public delegate void UnityAction();
-
-public delegate void UnityAction<T0>(T0 arg0);

@@ -14,15 +14,7 @@ public static class SceneManager
 
     public static int sceneCount => loaded.Count;
     public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
-    public static Scene GetActiveScene() => new Scene(active);
-    public static Scene GetSceneByName(string name) => new Scene(loaded.Find(s => s.name == name));
 
-    public static bool SetActiveScene(Scene scene)
-    {
-        if (!loaded.Contains(scene.data)) return false;
-        active = scene.data;
-        return true;
-    }
 
     public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(sceneName, mode);
 

@@ -16,12 +16,5 @@ public class Selectable : MonoBehaviour
 
     protected bool IsPressed() => pointerDown && isActiveAndEnabled && IsInteractable();
 
-    public void HostPress(bool down)
-    {
-        bool click = pointerDown && !down && isActiveAndEnabled && IsInteractable();
-        pointerDown = down;
-        if (click) Click();
-    }
-
-    internal virtual void Click() { }
+    public void HostPress(bool down) => pointerDown = down;
 }

@@ -34,7 +34,7 @@ public class FreeGift : MonoBehaviour
 
   public void OnRewardButtonClick()
   {
-    Debug.LogWarning("Add money to playerPrefs here");
+    PlayerData.Instance.SetCoinsCount(PlayerData.Instance.GetCoinsCount() + freeGiftValue);
     PlayerPrefsAdapter.DailyGiftCollectedTime = System.DateTime.UtcNow;
     PlayerPrefsAdapter.FreeGiftsCollected ++;
     Init();

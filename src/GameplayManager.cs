@@ -100,8 +100,8 @@ public class GameplayManager : MonoBehaviour
         // Resets all components to the pre-run state; firstRestart keeps this call free of ads.
         Restart();
         SoundManager.Instance.PlayMenuMusic();
-		// Full-screen ads are turned off for VIP accounts.
-		CrimsonPlugins.AdAdapter.GetInstance ().SupportFullScreen = !VIP.IsVIPAccount;
+		// Full-screen ads are turned off for VIP accounts and once NoAds is bought.
+		CrimsonPlugins.AdAdapter.GetInstance ().SupportFullScreen = !VIP.IsVIPAccount && !PlayerPrefsAdapter.NoAds;
     }
     
     public void StartGameWithAd()

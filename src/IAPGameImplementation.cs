@@ -87,11 +87,12 @@ public class IAPGameImplementation : MonoBehaviour
                 VIP.SetAccountAsVIP();
                 break;
             case IAPs.NoAds:
+                PlayerPrefsAdapter.NoAds = true;
                 CrimsonPlugins.AdAdapter.GetInstance().SupportFullScreen = false;
                 break;
 
             default:
-                // Any product other than VIPTicket is treated as a mascot unlock.
+                // Any product other than VIPTicket and NoAds is treated as a mascot unlock.
                 PlayerData.Instance.Unlock(GetMascotFromProduct(product));
                 SoundManager.Instance.PlayMascotUnlocked();
                 break;

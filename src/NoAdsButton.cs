@@ -1,5 +1,4 @@
 using UnityEngine;
-using static SelbeDor.Transaction.InApp;
 
 public class NoAdsButton : MonoBehaviour {
 
@@ -7,7 +6,7 @@ public class NoAdsButton : MonoBehaviour {
     private GameObject loading;
 
     /// <summary>
-    /// Subscribes to the static purchase event before buying so the success callback is not missed.
+    /// Shows the loading object while the store answers, and buys NoAds.
     /// </summary>
     public void OnNoAdsButtonClick()
     {

@@ -91,6 +91,13 @@ public static class PlayerPrefsAdapter
         set { SetTicks("LAST_TRICK_UNLOCK_TIME", value.Ticks); }
     }
 
+    /// <summary>Set by the NoAds purchase or its restore; full-screen ads stay off while it is.</summary>
+    public static bool NoAds
+    {
+        get { return GetBool("NO_ADS", false); }
+        set { SetBool("NO_ADS", value); }
+    }
+
     public static bool SFX
     {
         get { return GetBool("SFX", true); }

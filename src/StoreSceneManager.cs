@@ -72,15 +72,15 @@ public class StoreSceneManager : MonoBehaviour
     /// <summary>Any unlock may change the draw's price or leave nothing to win (then the draw is hidden).</summary>
     private void RefreshDraw()
     {
-        bool anyPrize = PrizeMachine.GetPrizes().Count > 0;
-        nextDrawButton.gameObject.SetActive(anyPrize);
-        nextDrawProgressbar.gameObject.SetActive(anyPrize);
-        if (anyPrize)
+        if (PrizeMachine.GetPrizes().Count == 0)
         {
-            int drawPrice = new NextDrawInfo().GetCurrentMascotPrice();
-            nextDrawButton.Init(drawPrice, director.OpenPrizeMachine);
-            nextDrawProgressbar.Init(drawPrice);
+            nextDrawButton.Hide();
+            nextDrawProgressbar.Hide();
+            return;
         }
+        int drawPrice = new NextDrawInfo().GetCurrentMascotPrice();
+        nextDrawButton.Init(drawPrice, director.OpenPrizeMachine);
+        nextDrawProgressbar.Init(drawPrice);
     }
 
     private void OnCharacterChanged(StoreCharacter storeCharacter)

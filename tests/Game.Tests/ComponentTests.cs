@@ -134,7 +134,7 @@ namespace Game.Tests
         [Fact]
         public void FreeGiftShowsTheTimerUntilItsWaitIsOver()
         {
-            HostHooks.Reset();
+            Boot();
             GameObject root = Root("FreeGift", typeof(FreeGift));
             GameObject timer = Child(root, "TimerSkin", typeof(Text)), button = Child(root, "ButtonSkin", typeof(Text));
             FreeGift gift = Set(root.GetComponent<FreeGift>(), "freeGiftValue", 25, "nextGiftTimeInMinutes", new[] { 60f, 120f }, "timerSkin", timer,
@@ -144,8 +144,10 @@ namespace Game.Tests
             Assert.True(button.activeSelf && !timer.activeSelf);
             Assert.Equal("25", button.GetComponent<Text>().text);
 
-            // Collecting restarts the timer with the next, longer wait.
+            // Collecting adds the gift's coins and restarts the timer with the next, longer wait.
+            int coins = PlayerData.Instance.GetCoinsCount();
             gift.OnRewardButtonClick();
+            Assert.Equal(coins + 25, PlayerData.Instance.GetCoinsCount());
             Frames(0.1f);
             Assert.True(timer.activeSelf && !button.activeSelf);
             Assert.StartsWith("1:59:", timer.GetComponent<Text>().text);

@@ -29,19 +29,26 @@ namespace Game.Tests
         {
             Boot();
             Run("wait 1", "click NoAdsButton.OnNoAdsButtonClick");
+            IAPManager.GetInstance().GetComponent<ProductManager>().CompletePurchaseForTest("NoAds", false);
+            // NoAds without VIP is kept: after the next launch a run ends with no interstitial.
+            Run("quit");
+            Boot();
+            PlayRun(1);
+            Assert.False(AdAdapter.GetInstance().SupportFullScreen);
+            Assert.DoesNotContain("ads: interstitial shown", log.ToString());
+
             int purchased = 0;
             IAPManager.OnPurchased += () => purchased++;
             ProductManager store = IAPManager.GetInstance().GetComponent<ProductManager>();
-            foreach (string product in new[] { "PredatorFix", "VIPTicket", "NoAds" }) store.CompletePurchaseForTest(product, false);
+            foreach (string product in new[] { "PredatorFix", "VIPTicket" }) store.CompletePurchaseForTest(product, false);
             store.CompletePurchaseForTest("Coyote", true);
             Run("click MainSceneController.OnOptionsButtonClick", "wait 1", "click OptionsController.OnRestoreButtonClick");
 
             Assert.True(PlayerData.Instance.IsCharacterUnlocked(CharacterType.Hawk));
             Assert.True(PlayerData.Instance.IsCharacterUnlocked(CharacterType.Coyote));
             Assert.True(VIP.IsVIPAccount);
-            Assert.False(AdAdapter.GetInstance().SupportFullScreen);
-            Assert.Equal(7, purchased);
-            Assert.Equal(new[] { "WildHawk", "VIPTicket", "NoAds" }, Events("Transaction / InApp / (.*)"));
+            Assert.Equal(5, purchased);
+            Assert.Equal(new[] { "NoAds", "WildHawk", "VIPTicket" }, Events("Transaction / InApp / (.*)"));
             Assert.DoesNotContain("Error", log.ToString());
         }
 

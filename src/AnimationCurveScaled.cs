@@ -1,22 +1,20 @@
 using System;
 using UnityEngine;
 
-// An AnimationCurve stretched in time and value.
+// An AnimationCurve set in the inspector.
 [Serializable]
 public class AnimationCurveScaled
 {
     public AnimationCurve curve;
-    public float timeScale = 1;
-    public float valueScale = 1;
 
-    /// <summary>Time of the last key, scaled.</summary>
+    /// <summary>Time of the last key.</summary>
     public float Duration
     {
-        get { return curve.keys[curve.length - 1].time * timeScale; }
+        get { return curve.keys[curve.length - 1].time; }
     }
 
     public float Evaluate(float time)
     {
-        return curve.Evaluate(time / timeScale) * valueScale;
+        return curve.Evaluate(time);
     }
 }

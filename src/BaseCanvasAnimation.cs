@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Moves a UI object from its rest position + offset to rest (and fades it in when fade) over duration;
+// Moves a UI object from its rest position + offset to rest over duration;
 // an exit animation plays the same backwards. At the end raises OnAnimationEnd, then starts its children.
 public class BaseCanvasAnimation : MonoBehaviour
 {
@@ -10,8 +10,6 @@ public class BaseCanvasAnimation : MonoBehaviour
     private float duration = 0.3f;
     [SerializeField]
     private Vector3 offset;
-    [SerializeField]
-    private bool fade;
     [SerializeField]
     private bool exit;
     [SerializeField]
@@ -88,14 +86,5 @@ public class BaseCanvasAnimation : MonoBehaviour
         }
         float shown = exit ? 1 - phase : phase;
         transform.localPosition = restPosition + offset * (1 - shown);
-        if (fade)
-        {
-            CanvasGroup group = GetComponent<CanvasGroup>();
-            if (group == null)
-            {
-                group = gameObject.AddComponent<CanvasGroup>();
-            }
-            group.alpha = shown;
-        }
     }
 }

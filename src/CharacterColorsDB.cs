@@ -15,8 +15,7 @@ public class CharacterColorsDB : ScriptableObject
 
     public Color GetCurrentColor(CharacterType character, CharacterColors color)
     {
-        List<Color> palette = GetPalette(color);
-        return palette[PlayerData.Instance.GetCharacterColorIndex(character, color) % palette.Count];
+        return GetPalette(color)[PlayerData.Instance.GetCharacterColorIndex(character, color)];
     }
 
     private List<Color> GetPalette(CharacterColors color)

@@ -32,8 +32,7 @@ public class ConfettiAnimation : MonoBehaviour
         {
             for (int i = 0; i < starts.Length; i++)
             {
-                // Pieces fall at slightly different speeds so they spread out.
-                transform.GetChild(i).localPosition = starts[i] + Vector3.down * fallSpeed * time * (1 + 0.1f * (i % 5));
+                transform.GetChild(i).localPosition = starts[i] + Vector3.down * fallSpeed * time;
             }
             yield return null;
         }

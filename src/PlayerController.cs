@@ -152,11 +152,6 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    void OnDestroy()
-    {
-        PlayerStateManager.RemoveAllListeners();
-    }
-
     private void Eject()
     {
         lastEjectorX = nextEjector.Position.x;

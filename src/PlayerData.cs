@@ -6,12 +6,9 @@ public class PlayerData
 {
     public static PlayerData Instance { get; private set; }
 
-    readonly bool unlockAll;
-
-    /// <summary>unlockAll makes every mascot and dunk count as unlocked without storing it.</summary>
+    /// <summary>unlockAll has no effect: every mascot and dunk is unlocked only as the player earns it.</summary>
     public PlayerData(bool unlockAll)
     {
-        this.unlockAll = unlockAll;
         Instance = this;
     }
 
@@ -35,13 +32,13 @@ public class PlayerData
     /// <summary>Lion is the default mascot, unlocked from the start.</summary>
     public bool IsCharacterUnlocked(CharacterType character)
     {
-        return unlockAll || character == CharacterType.Lion || PlayerPrefs.GetInt("CHARACTER_UNLOCKED_" + character, 0) == 1;
+        return character == CharacterType.Lion || PlayerPrefs.GetInt("CHARACTER_UNLOCKED_" + character, 0) == 1;
     }
 
     /// <summary>The default dunks are unlocked from the start.</summary>
     public bool IsDunkUnlocked(DunkType dunk)
     {
-        return unlockAll || Array.IndexOf(TricksDB.defaultDunks, dunk) >= 0 || PlayerPrefs.GetInt("DUNK_UNLOCKED_" + dunk, 0) == 1;
+        return Array.IndexOf(TricksDB.defaultDunks, dunk) >= 0 || PlayerPrefs.GetInt("DUNK_UNLOCKED_" + dunk, 0) == 1;
     }
 
     public int GetUnlockedCharactersCount()

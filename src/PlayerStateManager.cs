@@ -22,12 +22,6 @@ public class PlayerStateManager
         }
     }
 
-    /// <summary>PlayerCrash can only leave the event through its finalizer, which never runs while subscribed.</summary>
-    public static void RemoveAllListeners()
-    {
-        OnPlayerStateChanged = null;
-    }
-
     private static PlayerState GetTargetState(PlayerCommand command)
     {
         switch (command)

@@ -36,7 +36,6 @@ public static class GameSceneBuilder
             "shadow", shadow.GetComponent<PlayerShadow>(), "skin", visual.GetComponent<PlayerCharacterSkin>());
 
         GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraController));
-        camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0, 0, -10);
         Set(camera.GetComponent<CameraController>(), "offset", new Vector2(4, 2), "heightFollow", 0.5f);
 

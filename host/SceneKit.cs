@@ -64,11 +64,6 @@ public static class SceneKit
         return target;
     }
 
-    public static object Get(object target, string name)
-    {
-        return Field(target.GetType(), name).GetValue(target);
-    }
-
     /// <summary>An inactive holder for prefabs: templates under it receive no messages, their copies do.</summary>
     public static GameObject Prefabs()
     {

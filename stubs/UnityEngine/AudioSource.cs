@@ -6,12 +6,10 @@ public sealed class AudioSource : Behaviour
     private bool playing;
 
     [field: SerializeField] public AudioClip clip { get; set; }
-    [field: SerializeField] public float volume { get; set; } = 1f;
     [field: SerializeField] public bool loop { get; set; }
     [field: SerializeField] public bool mute { get; set; }
     public bool isPlaying => playing && isActiveAndEnabled;
 
     public void Play() => playing = clip != null;
     public void Stop() => playing = false;
-    public void Pause() => playing = false;
 }

@@ -60,7 +60,7 @@ internal static class Cloner
 
     private static GameObject Make(GameObject src, Map map, bool active)
     {
-        var g = new GameObject(src.name) { layer = src.layer, tag = src.tag };
+        var g = new GameObject(src.name) { layer = src.layer };
         g.SetActiveQuiet(active);
         if (src.transform is RectTransform) g.AddComponent<RectTransform>();
         (map[src], map[src.transform]) = (g, g.transform);

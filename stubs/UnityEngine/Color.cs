@@ -13,17 +13,12 @@ public struct Color
     public static Color white => new Color(1, 1, 1);
     public static Color black => new Color(0, 0, 0);
     public static Color red => new Color(1, 0, 0);
-    public static Color green => new Color(0, 1, 0);
     public static Color blue => new Color(0, 0, 1);
     public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
-    public static Color clear => new Color(0, 0, 0, 0);
 
     public static Color Lerp(Color x, Color y, float t)
     {
         t = Mathf.Clamp01(t);
         return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
     }
-
-    public static bool operator ==(Color x, Color y) => Math.Abs(x.r - y.r) + Math.Abs(x.g - y.g) + Math.Abs(x.b - y.b) + Math.Abs(x.a - y.a) < 1e-5f;
-    public static bool operator !=(Color x, Color y) => !(x == y);
 }

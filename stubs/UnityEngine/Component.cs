@@ -10,10 +10,7 @@ public class Component : Object
     public override string name { get => go.name; set => go.name = value; }
 
     public T GetComponent<T>() => go.GetComponent<T>();
-    public Component GetComponent(System.Type type) => go.GetComponent(type);
     public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     public T GetComponentInParent<T>(bool includeInactive = false) => go.GetComponentInParent<T>(includeInactive);
-    public bool CompareTag(string tag) => go.CompareTag(tag);
-    public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
 }

@@ -23,14 +23,11 @@ public sealed class GameObject : Object
     }
 
     public Transform transform { get; private set; }
-    public GameObject gameObject => this;
     public int layer { get; set; }
-    public string tag { get; set; } = "Untagged";
     public bool activeSelf => active;
     public bool activeInHierarchy => ActiveChain && Root.sceneData != null;
     internal bool ActiveChain => active && !dying && (transform.parent == null || transform.parent.gameObject.ActiveChain);
     internal GameObject Root => transform.parent == null ? this : transform.parent.gameObject.Root;
-    public Scene scene => new Scene(Root.sceneData);
 
     public void SetActive(bool value)
     {
@@ -40,8 +37,6 @@ public sealed class GameObject : Object
     }
 
     internal void SetActiveQuiet(bool value) => active = value;
-
-    public bool CompareTag(string tag) => this.tag == tag;
 
     public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -89,10 +84,5 @@ public sealed class GameObject : Object
         for (Transform t = transform; t != null; t = t.parent)
             if ((includeInactive || t.gameObject.ActiveChain) && t.gameObject.GetComponent<T>() is T c) return c;
         return default(T);
-    }
-
-    public void SendMessage(string methodName, object value = null)
-    {
-        foreach (var c in components.ToArray()) if (c is MonoBehaviour) Engine.Send(c, methodName, value);
     }
 }

@@ -14,8 +14,6 @@ public static class HostHooks
     public static void PressMouseButton() => Input.pending = true;
     public static void LoadPlayerPrefs(string path) => PlayerPrefs.Load(path);
 
-    public static void SetScreenSize(int width, int height) => (Screen.width, Screen.height) = (width, height);
-
     public static void Reset()
     {
         Engine.Reset();
@@ -27,6 +25,6 @@ public static class HostHooks
         Time.Reset();
         Input.pending = Input.down = false;
         Random.InitState(0);
-        SetScreenSize(1080, 1920);
+        (Screen.width, Screen.height) = (1080, 1920);
     }
 }

@@ -13,18 +13,10 @@ public static class Mathf
     public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
     public static float Min(float a, float b) => Math.Min(a, b);
-    public static int Min(int a, int b) => Math.Min(a, b);
     public static float Max(float a, float b) => Math.Max(a, b);
     public static int Max(int a, int b) => Math.Max(a, b);
-    public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int value) => Math.Abs(value);
-    public static float Sign(float f) => f >= 0f ? 1f : -1f;
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Cos(float f) => (float)Math.Cos(f);
-    public static float Sqrt(float f) => (float)Math.Sqrt(f);
-    public static float Floor(float f) => (float)Math.Floor(f);
     public static int RoundToInt(float f) => (int)Math.Round(f);
-    public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
     public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
-    public static float MoveTowards(float current, float target, float maxDelta) => Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 }

@@ -15,7 +15,6 @@ public class Object
     public static implicit operator bool(Object exists) => !IsNull(exists);
     private static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 
-    public static T Instantiate<T>(T original) where T : Object => Cloner.Clone(original, null, null, null);
     public static T Instantiate<T>(T original, Transform parent) where T : Object => Cloner.Clone(original, parent, null, null);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
         => Cloner.Clone(original, parent, position, rotation);

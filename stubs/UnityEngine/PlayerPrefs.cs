@@ -12,16 +12,14 @@ public static class PlayerPrefs
 
     public static bool HasKey(string key) => values.ContainsKey(key);
     public static int GetInt(string key, int defaultValue = 0) => values.GetValueOrDefault(key) is int x ? x : defaultValue;
-    public static float GetFloat(string key, float defaultValue = 0f) => values.GetValueOrDefault(key) is float x ? x : defaultValue;
     public static string GetString(string key, string defaultValue = "") => values.GetValueOrDefault(key) as string ?? defaultValue;
     public static void SetInt(string key, int value) => values[key] = value;
-    public static void SetFloat(string key, float value) => values[key] = value;
     public static void SetString(string key, string value) => values[key] = value ?? "";
 
     public static void Save()
     {
         var file = new Dictionary<string, Dictionary<string, object>>();
-        foreach (var kv in values) file[kv.Key] = new() { [kv.Value is int ? "int" : kv.Value is float ? "float" : "string"] = kv.Value };
+        foreach (var kv in values) file[kv.Key] = new() { [kv.Value is int ? "int" : "string"] = kv.Value };
         if (path != null) File.WriteAllText(path, JsonSerializer.Serialize(file));
     }
 
@@ -32,6 +30,6 @@ public static class PlayerPrefs
         using var doc = JsonDocument.Parse(File.ReadAllText(file));
         foreach (var key in doc.RootElement.EnumerateObject())
             foreach (var p in key.Value.EnumerateObject())
-                values[key.Name] = p.Name == "int" ? p.Value.GetInt32() : p.Name == "float" ? p.Value.GetSingle() : p.Value.GetString();
+                values[key.Name] = p.Name == "int" ? p.Value.GetInt32() : p.Value.GetString();
     }
 }

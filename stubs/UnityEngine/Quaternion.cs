@@ -22,20 +22,6 @@ public struct Quaternion
         return new Quaternion(i * s, j * s, k * s, Mathf.Cos(deg * Mathf.PI / 360));
     }
 
-    public Vector3 eulerAngles
-    {
-        get
-        {
-            double sx = 2 * (w * x - y * z);
-            if (Math.Abs(sx) > 0.9999)
-                return new Vector3(Deg(Math.Asin(Math.Sign(sx))), Deg(Math.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z))), 0);
-            return new Vector3(Deg(Math.Asin(sx)), Deg(Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
-                Deg(Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
-        }
-    }
-
-    private static float Deg(double r) => Mathf.Repeat((float)(r * 180 / Math.PI), 360f);
-
     public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
         a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
         a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

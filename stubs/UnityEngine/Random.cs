@@ -8,5 +8,4 @@ public static class Random
     public static float value => (float)rng.NextDouble();
     public static void InitState(int seed) => rng = new System.Random(seed);
     public static int Range(int minInclusive, int maxExclusive) => maxExclusive > minInclusive ? rng.Next(minInclusive, maxExclusive) : minInclusive;
-    public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
 }

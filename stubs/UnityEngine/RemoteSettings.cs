@@ -13,8 +13,6 @@ public static class RemoteSettings
     public static bool HasKey(string key) => values.ContainsKey(key);
     public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
     public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-    public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
-    public static bool GetBool(string key, bool defaultValue = false) => Get(key, defaultValue);
 
     private static T Get<T>(string key, T defaultValue)
     {

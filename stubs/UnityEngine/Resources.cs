@@ -66,8 +66,6 @@ public static class Resources
             if (type == null) Debug.LogError("Unknown component type " + c.GetString());
             else go.AddComponent(type);
         }
-        foreach (var c in e.TryGetProperty("children", out var ch) ? ch.EnumerateArray() : default)
-            ((GameObject)Prefab(c, typeof(GameObject))).transform.SetParent(go.transform, false);
         Engine.noScene--;
         return t == typeof(GameObject) ? go : go.GetComponent(t);
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Screen: a portrait phone screen, resizable by the host.
+// Stand-in for Unity's Screen: a portrait phone screen of fixed size.
 namespace UnityEngine;
 
 public static class Screen

@@ -5,5 +5,4 @@ public sealed class SpriteRenderer : Component
 {
     [field: SerializeField] public Sprite sprite { get; set; }
     [field: SerializeField] public Color color { get; set; } = Color.white;
-    [field: SerializeField] public bool enabled { get; set; } = true;
 }

@@ -8,7 +8,6 @@ public static class Time
     public static float timeScale { get; set; } = 1f;
     public static float unscaledDeltaTime { get; private set; }
     public static float deltaTime => unscaledDeltaTime * timeScale;
-    public static float time => (float)now;
     public static float unscaledTime => (float)unscaledNow;
 
     internal static void Advance(float dt) => (unscaledDeltaTime, now, unscaledNow) = (dt, now + dt * timeScale, unscaledNow + dt);

@@ -18,8 +18,6 @@ public class Transform : Component, IEnumerable
     public Transform parent { get => parentTr; set => SetParent(value); }
     public int childCount => children.Count;
     public Vector3 lossyScale => parentTr == null ? localScale : Vector3.Scale(parentTr.lossyScale, localScale);
-    public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
     public Vector3 position
     {
@@ -61,7 +59,6 @@ public class Transform : Component, IEnumerable
     internal object Me => parentTr != null ? this : go;
 
     public Transform GetChild(int index) => children[index];
-    public int GetSiblingIndex() => Siblings().IndexOf(Me);
     public void SetAsFirstSibling() => SetSiblingIndex(0);
     public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
@@ -70,13 +67,6 @@ public class Transform : Component, IEnumerable
         IList s = Siblings();
         s.Remove(Me);
         s.Insert(System.Math.Min(index, s.Count), Me);
-    }
-
-    public Transform Find(string n)
-    {
-        Transform t = this;
-        foreach (var part in n.Split('/')) t = t?.children.Find(c => c.name == part);
-        return t;
     }
 
     public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();

@@ -17,7 +17,7 @@ namespace Game.Tests
     // Issue: custom font text, free gift, right offer, level and sections, effects. What no scene holds is built here.
     public class ComponentTests : HostTest
     {
-        static readonly Color Red = Color.red, Green = Color.green, Blue = Color.blue;
+        static readonly Color Red = Color.red, Green = new Color(0, 1, 0), Blue = Color.blue;
 
         // A root with one component, its fields set, then activated (Awake, OnEnable).
         static T Make<T>(params object[] fields) where T : Component
@@ -58,7 +58,7 @@ namespace Game.Tests
 
         static Image[] Letters(CustomFontText label, string waterfall = "LettersWaterfall")
         {
-            return label.transform.Find(waterfall).GetComponentsInChildren<Image>(true);
+            return At(label.transform, waterfall).GetComponentsInChildren<Image>(true);
         }
 
         static string Xy(CustomFontText label)
@@ -89,9 +89,9 @@ namespace Game.Tests
         {
             HostHooks.Reset();
             CustomFontText label = Text("AB");
-            Assert.True(label.transform.Find("OutlinesWaterfall").gameObject.activeSelf);
+            Assert.True(At(label.transform, "OutlinesWaterfall").gameObject.activeSelf);
             Assert.Equal(2.25f, Letters(label, "OutlinesWaterfall")[0].transform.localScale.x, 4);
-            Assert.True(Letters(label)[0].material.GetColor("_BotColor") == Red);
+            Assert.True(Letters(label)[0].material.GetColor("_BotColor").Equals(Red));
 
             label.prop.isOutline = false;
             label.prop.isGradient = true;
@@ -99,24 +99,24 @@ namespace Game.Tests
             label.prop.isButton = true;
             label.Refresh();
             Frames(0.1f);
-            Assert.False(label.transform.Find("OutlinesWaterfall").gameObject.activeSelf);
+            Assert.False(At(label.transform, "OutlinesWaterfall").gameObject.activeSelf);
             Material letter = Letters(label)[0].material;
-            Assert.True(letter.GetColor("_BotColor") == label.prop.botColor && letter.GetColor("_HighlightColor") == Color.black);
+            Assert.True(letter.GetColor("_BotColor").Equals(label.prop.botColor) && letter.GetColor("_HighlightColor").Equals(Color.black));
 
             label.prop.button.HostPress(true);
             Frames(0.1f);
-            Assert.True(letter.GetColor("_HighlightColor") == label.Def.GetHighlightColor());
+            Assert.True(letter.GetColor("_HighlightColor").Equals(label.Def.GetHighlightColor()));
             label.prop.button.interactable = false;
             Frames(0.1f);
-            Assert.True(letter.GetColor("_HighlightColor") == Color.black && letter.GetFloat("_Grayscale") == 1);
+            Assert.True(letter.GetColor("_HighlightColor").Equals(Color.black) && letter.GetFloat("_Grayscale") == 1);
 
             // The blink cycles the top colour of its targets, from the first colour on each enable.
             CustomFontBlink blink = Make<CustomFontBlink>("targets", new[] { label }, "colors", new[] { Red, Green, Blue }, "timeSpan", 0.25f);
             Frames(0.55f);
-            Assert.True(label.prop.topColor == Blue && Letters(label)[0].material.GetColor("_TopColor") == Blue);
+            Assert.True(label.prop.topColor.Equals(Blue) && Letters(label)[0].material.GetColor("_TopColor").Equals(Blue));
             blink.gameObject.SetActive(false);
             blink.gameObject.SetActive(true);
-            Assert.True(label.prop.topColor == Red);
+            Assert.True(label.prop.topColor.Equals(Red));
         }
 
         [Fact]
@@ -197,7 +197,7 @@ namespace Game.Tests
             LevelDB levels = Object.FindObjectOfType<LevelDB>();
             LevelConfig current = levels.GetLevel((int)levels.GetCurrentLevel());
             Assert.NotEmpty(Object.FindObjectsOfType<EjectorActionObject>());
-            Assert.All(Object.FindObjectsOfType<EjectorActionObject>(), t => Assert.True(t.GetComponent<SpriteRenderer>().color == current.trampoline));
+            Assert.All(Object.FindObjectsOfType<EjectorActionObject>(), t => Assert.True(t.GetComponent<SpriteRenderer>().color.Equals(current.trampoline)));
             Assert.Equal(LevelEnum.level2, levels.GetLevel(7).levelEnum);
             Assert.Equal(LevelEnum.level6, levels.GetLevel(-1).levelEnum);
 
@@ -206,13 +206,13 @@ namespace Game.Tests
                 billboardColor = new BillboardColor { ad = c, bg = c } };
             LevelConfig to = config(Blue), half = LevelConfig.Lerp(config(Red), to, 0.5f);
             Color purple = new Color(0.5f, 0, 0.5f);
-            Assert.True(half.trampoline == purple && half.billboardColor.bg == purple && half.floor == to.floor);
+            Assert.True(half.trampoline.Equals(purple) && half.billboardColor.bg.Equals(purple) && half.floor == to.floor);
 
             // Test mode keeps one level whatever is asked.
             Set(levels, "isTest", true, "testLevel", LevelEnum.level3);
             levels.SetCurrentLevel(LevelEnum.level1);
             Assert.Equal(LevelEnum.level3, levels.GetCurrentLevel());
-            Assert.True(levels.GetTrampolineUp() == levels.GetLevel(0).trampoline);
+            Assert.True(levels.GetTrampolineUp().Equals(levels.GetLevel(0).trampoline));
         }
 
         [Theory]
@@ -276,19 +276,19 @@ namespace Game.Tests
             MessageAnimator message = Make<MessageAnimator>("animCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 100)));
             Activate(gif.gameObject, blinking.gameObject, star.gameObject);
             Assert.Equal("Frame0", gif.sprite.name);
-            Assert.True(blinking.color == Red);
+            Assert.True(blinking.color.Equals(Red));
 
             Frames(0.3f);
             Assert.Equal("Frame1", gif.sprite.name);
-            Assert.True(blinking.color == Green);
+            Assert.True(blinking.color.Equals(Green));
             Assert.Equal(0, star.transform.localScale.x);
             Assert.Equal(0, message.msgTr.localPosition.x);
             Frames(0.5f);
             Assert.Equal("Frame0", gif.sprite.name);
-            Assert.True(blinking.color == Red);
+            Assert.True(blinking.color.Equals(Red));
             Frames(0.2f);
-            Assert.True(star.transform.localScale == Vector3.one * 2);
-            Assert.Equal(45, star.transform.localEulerAngles.z, 1);
+            Assert.Equal(2, star.transform.localScale.x, 4);
+            Assert.Equal(Mathf.Sin(Mathf.PI / 8), star.transform.localRotation.z, 3);
             Frames(0.6f);
             Assert.Equal(0, star.transform.localScale.x);
             Assert.InRange(message.msgTr.localPosition.x, 50, 70);
@@ -318,13 +318,13 @@ namespace Game.Tests
             Assert.Equal(0.4f, DBProvider.GetImageLeanDefinition(ImageLean.ImageLeanEnum.Type2).LeanFactor.x, 4);
 
             Material icon = adjuster.GetComponent<Image>().material;
-            Assert.True(icon.GetColor("_HighlightColor") == Color.black && icon.GetFloat("_Grayscale") == 0);
+            Assert.True(icon.GetColor("_HighlightColor").Equals(Color.black) && icon.GetFloat("_Grayscale") == 0);
             button.HostPress(true);
             Frames(0.1f);
-            Assert.True(icon.GetColor("_HighlightColor") == new Color(0.35f, 0.35f, 0.35f));
+            Assert.True(icon.GetColor("_HighlightColor").Equals(new Color(0.35f, 0.35f, 0.35f)));
             button.interactable = false;
             Frames(0.1f);
-            Assert.True(icon.GetColor("_HighlightColor") == Color.black && icon.GetFloat("_Grayscale") == 1);
+            Assert.True(icon.GetColor("_HighlightColor").Equals(Color.black) && icon.GetFloat("_Grayscale") == 1);
         }
 
         [Fact]
@@ -342,9 +342,9 @@ namespace Game.Tests
             Activate(menu);
 
             background.SetAsMainSceneBG();
-            Assert.True(background.transform.GetSiblingIndex() == 0 && background.GetComponent<Image>().color == Red);
+            Assert.True(menu.transform.GetChild(0) == background.transform && background.GetComponent<Image>().color.Equals(Red));
             background.SetAsOptionsSceneBG();
-            Assert.True(background.transform.GetSiblingIndex() == 2 && background.GetComponent<Image>().color == Blue);
+            Assert.True(menu.transform.GetChild(2) == background.transform && background.GetComponent<Image>().color.Equals(Blue));
 
             // The popup shows a copy of the name art until OK calls back and hides it.
             int ok = 0;
@@ -368,19 +368,20 @@ namespace Game.Tests
             Activate(player);
             player.transform.position = new Vector3(5, 4, 0);
             Frames(0.1f);
-            Assert.True(shadow.transform.position == new Vector3(5, 2, 0));
+            Assert.Equal(new Vector3(5, 2, 0), shadow.transform.position);
             player.transform.position = new Vector3(6, 1.5f, 0);
             Frames(0.1f);
-            Assert.True(shadow.transform.position == new Vector3(6, 1.75f, 0));
+            Assert.Equal(new Vector3(6, 1.75f, 0), shadow.transform.position);
 
             ShadowDeactivator deactivator = Make<ShadowDeactivator>();
             SkeletonAnimation skeleton = deactivator.gameObject.AddComponent<SkeletonAnimation>();
             deactivator.Init(skeleton, new[] { shadow.gameObject });
             Collision2D hit = new Collision2D(player.GetComponent<BoxCollider2D>());
-            deactivator.SendMessage("OnCollisionEnter2D", hit);
+            MethodInfo collide = typeof(ShadowDeactivator).GetMethod("OnCollisionEnter2D", BindingFlags.NonPublic | BindingFlags.Instance);
+            collide.Invoke(deactivator, new object[] { hit });
             Assert.True(shadow.gameObject.activeSelf && skeleton.state.tracks.Count == 0);
             player.layer = LayerMask.NameToLayer("Player");
-            deactivator.SendMessage("OnCollisionEnter2D", hit);
+            collide.Invoke(deactivator, new object[] { hit });
             Assert.True(!shadow.gameObject.activeSelf && skeleton.state.tracks[0] == "ShadowOff");
 
             // Every ragdoll body, inactive ones too, turns continuous.

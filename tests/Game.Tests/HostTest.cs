@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,16 @@ namespace Game.Tests
                 output.Append(GameHost.Run(line)).Append('\n');
             }
             return output.ToString();
+        }
+
+        // The child of t at path, names joined by '/'.
+        protected static Transform At(Transform t, string path)
+        {
+            foreach (string name in path.Split('/'))
+            {
+                t = t.Cast<Transform>().First(c => c.name == name);
+            }
+            return t;
         }
 
         public void Dispose()

@@ -11,12 +11,12 @@ namespace Game.Tests
     {
         static Transform Store(string path)
         {
-            return Object.FindObjectOfType<StoreSceneManager>().transform.Find(path);
+            return At(Object.FindObjectOfType<StoreSceneManager>().transform, path);
         }
 
         static Color Paint(Component owner, string part)
         {
-            return owner.transform.Find(part).GetComponent<Image>().color;
+            return At(owner.transform, part).GetComponent<Image>().color;
         }
 
         static string[] Clicks(string method, int times)
@@ -53,7 +53,7 @@ namespace Game.Tests
 
             Assert.Contains("scenes: Boot GameScene MainScene\n", Run("click StoreSceneManager.OnBackButtonClick", "wait 1", "show"));
             PlayerCharacterSkin player = Object.FindObjectOfType<PlayerController>().GetComponentInChildren<PlayerCharacterSkin>(true);
-            Assert.True(CharacterColorsDB.Instance.GetCurrentColor(CharacterType.Bull, CharacterColors.BodyColor) == Paint(player, "body"));
+            Assert.True(CharacterColorsDB.Instance.GetCurrentColor(CharacterType.Bull, CharacterColors.BodyColor).Equals(Paint(player, "body")));
             Assert.DoesNotContain("Error", log.ToString());
         }
 
@@ -100,8 +100,8 @@ namespace Game.Tests
             for (int slot = 0; slot < 3; slot++)
             {
                 Color current = CharacterColorsDB.Instance.GetCurrentColor(CharacterType.Lion, (CharacterColors)slot);
-                Assert.True(current == Paint(menu, buttons[slot]));
-                Assert.True(current == Paint(shown.GetComponentInChildren<PlayerCharacterSkin>(), parts[slot]));
+                Assert.True(current.Equals(Paint(menu, buttons[slot])));
+                Assert.True(current.Equals(Paint(shown.GetComponentInChildren<PlayerCharacterSkin>(), parts[slot])));
             }
             Run("quit");
 
@@ -110,7 +110,7 @@ namespace Game.Tests
             Assert.Equal(2, PlayerData.Instance.GetCharacterColorIndex(CharacterType.Lion, CharacterColors.Wear1Color));
             Assert.Equal(0, PlayerData.Instance.GetCharacterColorIndex(CharacterType.Lion, CharacterColors.Wear2Color));
             Color second = CharacterColorsDB.Instance.GetCurrentColor(CharacterType.Lion, CharacterColors.BodyColor);
-            Assert.True(second == Paint(Object.FindObjectOfType<StoreCharacter>().GetComponentInChildren<PlayerCharacterSkin>(), "body"));
+            Assert.True(second.Equals(Paint(Object.FindObjectOfType<StoreCharacter>().GetComponentInChildren<PlayerCharacterSkin>(), "body")));
         }
 
         [Fact]

@@ -8,7 +8,6 @@ public struct Scene
     internal sealed class Data
     {
         internal string name;
-        internal bool isLoaded = true;
         internal readonly List<GameObject> roots = new();
     }
 
@@ -17,10 +16,5 @@ public struct Scene
     internal Scene(Data data) => this.data = data;
 
     public string name => data?.name;
-    public bool isLoaded => data != null && data.isLoaded;
-    public bool IsValid() => data != null;
     public GameObject[] GetRootGameObjects() => data?.roots.ToArray() ?? new GameObject[0];
-
-    public static bool operator ==(Scene a, Scene b) => a.data == b.data;
-    public static bool operator !=(Scene a, Scene b) => a.data != b.data;
 }

@@ -73,7 +73,6 @@ public static class SceneManager
     private static void Unload(Scene.Data s)
     {
         foreach (var go in s.roots.ToArray()) Engine.DestroyNow(go);
-        s.isLoaded = false;
         loaded.Remove(s);
         if (active == s) active = loaded.Count > 0 ? loaded[0] : null;
     }

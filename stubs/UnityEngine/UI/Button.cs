@@ -1,4 +1,4 @@
-// Stand-in for Unity UI's Button: a Selectable that the player presses (see Selectable.HostPress).
+// Stand-in for Unity UI's Button: a Selectable that the player presses (tests press it with Selectable.HostPress).
 namespace UnityEngine.UI;
 
 public class Button : Selectable

@@ -1,4 +1,4 @@
-// Stand-in for Unity UI's Selectable: interactable state and pointer press (the host presses with HostPress, not Unity API).
+// Stand-in for Unity UI's Selectable: interactable state and pointer press (tests press with HostPress, not Unity API).
 namespace UnityEngine.UI;
 
 public class Selectable : MonoBehaviour
@@ -7,12 +7,7 @@ public class Selectable : MonoBehaviour
 
     [field: SerializeField] public bool interactable { get; set; } = true;
 
-    public virtual bool IsInteractable()
-    {
-        for (Transform t = transform; t != null; t = t.parent)
-            if (t.GetComponent<CanvasGroup>() is CanvasGroup g && g.enabled && !g.interactable) return false;
-        return interactable;
-    }
+    public virtual bool IsInteractable() => interactable;
 
     protected bool IsPressed() => pointerDown && isActiveAndEnabled && IsInteractable();
 

@@ -4,5 +4,4 @@ namespace UnityEngine.UI;
 public class Text : MaskableGraphic
 {
     [field: SerializeField] public virtual string text { get; set; } = "";
-    [field: SerializeField] public int fontSize { get; set; } = 14;
 }

@@ -14,7 +14,10 @@ public class ContinueSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
     public void Init(IContinueSceneDirector director, ISessionInfo sessionInfo)

@@ -11,13 +11,39 @@ public class GameSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
-    public void Init(IGameSceneDirector director) { gameplayManager.Init(director); }
-    public void StartGame() { gameplayManager.StartGameWithAd(); }
-    public void ContinueGame() { gameplayManager.OnContinue(); }
-    public void AbortSession() { gameplayManager.AbortSession(); }
-    public void OnExitFromStore() { gameplayManager.RefreshPlayerCharacter(); }
-    public ISessionInfo GetSessionInfo() { return gameplayManager.GetSessionInfo(); }
+    public void Init(IGameSceneDirector director)
+    {
+        gameplayManager.Init(director);
+    }
+
+    public void StartGame()
+    {
+        gameplayManager.StartGameWithAd();
+    }
+
+    public void ContinueGame()
+    {
+        gameplayManager.OnContinue();
+    }
+
+    public void AbortSession()
+    {
+        gameplayManager.AbortSession();
+    }
+
+    public void OnExitFromStore()
+    {
+        gameplayManager.RefreshPlayerCharacter();
+    }
+
+    public ISessionInfo GetSessionInfo()
+    {
+        return gameplayManager.GetSessionInfo();
+    }
 }

@@ -125,7 +125,10 @@ public class GameplayManager : MonoBehaviour
 	{
         isInGameplay = false;
 		pauseController.OnAbortSession();
-        if (!director.IsMainScenePrecaching()) director.PrecacheMainScene();
+        if (!director.IsMainScenePrecaching())
+        {
+            director.PrecacheMainScene();
+        }
         StartCoroutine(EndSessionCor(false));
     }
 

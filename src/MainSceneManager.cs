@@ -11,7 +11,10 @@ public class MainSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
     public void Init(IMainSceneDirector director, bool animateUI, bool isFirstLoading, ISessionInfo sessionInfo)
@@ -19,8 +22,23 @@ public class MainSceneManager : MonoBehaviour
         mainSceneController.Init(director, animateUI, isFirstLoading, sessionInfo);
     }
 
-    public void OnOptionsSceneEnter() { mainSceneController.OnOptionsSceneEnter(); }
-    public void OnOptionsSceneExit() { mainSceneController.OnOptionsSceneExit(); }
-    public void OnVIPExplainSceneEnter() { mainSceneController.OnVIPExplainSceneEnter(); }
-    public void OnVIPExplainSceneExit() { mainSceneController.OnVIPExplainSceneExit(); }
+    public void OnOptionsSceneEnter()
+    {
+        mainSceneController.OnOptionsSceneEnter();
+    }
+
+    public void OnOptionsSceneExit()
+    {
+        mainSceneController.OnOptionsSceneExit();
+    }
+
+    public void OnVIPExplainSceneEnter()
+    {
+        mainSceneController.OnVIPExplainSceneEnter();
+    }
+
+    public void OnVIPExplainSceneExit()
+    {
+        mainSceneController.OnVIPExplainSceneExit();
+    }
 }

@@ -11,7 +11,10 @@ public class OptionsSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
     public void Init(IOptionsSceneDirector director)

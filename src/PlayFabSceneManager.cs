@@ -8,7 +8,10 @@ public class PlayFabSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
     public void Init(IPlayFabSceneDirector director)

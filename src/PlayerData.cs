@@ -12,12 +12,35 @@ public class PlayerData
         Instance = this;
     }
 
-    public int GetCoinsCount() { return PlayerPrefs.GetInt("COINS", 0); }
-    public void SetCoinsCount(int value) { PlayerPrefs.SetInt("COINS", value); }
-    public int GetRecordScore() { return PlayerPrefs.GetInt("RECORD_SCORE", 0); }
-    public void SetRecordScore(int value) { PlayerPrefs.SetInt("RECORD_SCORE", value); }
-    public int GetTotalScore() { return PlayerPrefs.GetInt("TOTAL_SCORE", 0); }
-    public void SetTotalScore(int value) { PlayerPrefs.SetInt("TOTAL_SCORE", value); }
+    public int GetCoinsCount()
+    {
+        return PlayerPrefs.GetInt("COINS", 0);
+    }
+
+    public void SetCoinsCount(int value)
+    {
+        PlayerPrefs.SetInt("COINS", value);
+    }
+
+    public int GetRecordScore()
+    {
+        return PlayerPrefs.GetInt("RECORD_SCORE", 0);
+    }
+
+    public void SetRecordScore(int value)
+    {
+        PlayerPrefs.SetInt("RECORD_SCORE", value);
+    }
+
+    public int GetTotalScore()
+    {
+        return PlayerPrefs.GetInt("TOTAL_SCORE", 0);
+    }
+
+    public void SetTotalScore(int value)
+    {
+        PlayerPrefs.SetInt("TOTAL_SCORE", value);
+    }
 
     public void Unlock(CharacterType character)
     {

@@ -28,16 +28,55 @@ public class SoundManager : Singleton<SoundManager>
         }
     }
 
-    public void PlayMenuMusic() { PlayMusic(sounds.menuMusic); }
-    public void PlayCrowdMusic() { PlayMusic(sounds.crowdMusic); }
-    public void StopCrowdMusic() { StopMusic(); }
-    public void StopMenuMusicAndPlayAmbient() { PlayMusic(sounds.ambient); }
-    public void StopCrowdAmbientAndPlayMenuMusic() { PlayMusic(sounds.menuMusic); }
-    public void MuteMusicWhenMinimised() { music.mute = true; }
-    public void UnmuteMusicWhenMaximised() { music.mute = false; }
-    public void PlayMascotUnlocked() { PlayEffect(sounds.mascotUnlocked); }
-    public void PlayConfetti() { PlayEffect(sounds.confetti); }
-    public void PlayOnMascotFail() { PlayEffect(sounds.mascotFail); }
+    public void PlayMenuMusic()
+    {
+        PlayMusic(sounds.menuMusic);
+    }
+
+    public void PlayCrowdMusic()
+    {
+        PlayMusic(sounds.crowdMusic);
+    }
+
+    public void StopCrowdMusic()
+    {
+        StopMusic();
+    }
+
+    public void StopMenuMusicAndPlayAmbient()
+    {
+        PlayMusic(sounds.ambient);
+    }
+
+    public void StopCrowdAmbientAndPlayMenuMusic()
+    {
+        PlayMusic(sounds.menuMusic);
+    }
+
+    public void MuteMusicWhenMinimised()
+    {
+        music.mute = true;
+    }
+
+    public void UnmuteMusicWhenMaximised()
+    {
+        music.mute = false;
+    }
+
+    public void PlayMascotUnlocked()
+    {
+        PlayEffect(sounds.mascotUnlocked);
+    }
+
+    public void PlayConfetti()
+    {
+        PlayEffect(sounds.confetti);
+    }
+
+    public void PlayOnMascotFail()
+    {
+        PlayEffect(sounds.mascotFail);
+    }
 
     void PlayMusic(AudioClip clip)
     {

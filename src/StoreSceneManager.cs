@@ -33,7 +33,10 @@ public class StoreSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
     void OnDestroy()
@@ -106,8 +109,22 @@ public class StoreSceneManager : MonoBehaviour
         {
             customizationMenu.Hide();
         }
-        if (forLike) likePanel.Show(); else likePanel.Hide();
-        if (lordsOfGravity) lordsOfGravityPanel.Show(); else lordsOfGravityPanel.Hide();
+        if (forLike)
+        {
+            likePanel.Show();
+        }
+        else
+        {
+            likePanel.Hide();
+        }
+        if (lordsOfGravity)
+        {
+            lordsOfGravityPanel.Show();
+        }
+        else
+        {
+            lordsOfGravityPanel.Hide();
+        }
         dunksInfo.gameObject.SetActive(forDunks);
         if (forDunks)
         {

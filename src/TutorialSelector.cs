@@ -3,7 +3,7 @@ using UnityEngine;
 // Gives the tutorial, which runs only until the first dunk is stored.
 public class TutorialSelector : MonoBehaviour
 {
-    /// <summary>Where the player waits for the first tap; the first trampoline stands at x 12.</summary>
+    /// <summary>Where the player waits for the first tap.</summary>
     [SerializeField]
     private float holdPositionX = 6;
 

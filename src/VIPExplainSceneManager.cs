@@ -13,7 +13,10 @@ public class VIPExplainSceneManager : MonoBehaviour
 
     void Start()
     {
-        if (OnEnter != null) OnEnter(this);
+        if (OnEnter != null)
+        {
+            OnEnter(this);
+        }
     }
 
     public void Init(IVIPExplainSceneDirector director)

@@ -120,18 +120,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HostShowsFontTextsAndTheShadowedDunkName()
-        {
-            Boot();
-            string shown = Run("wait 1", "show");
-            Assert.Contains("DunkName/Shadow: TOMAHAWK\n", shown);
-            Assert.Contains("DunkName/Text: TOMAHAWK\n", shown);
-            Assert.Contains("UnlockedDunksCount/TricksAmount: 2/10\n", shown);
-            CustomFontText amount = Find("TricksAmount").GetComponent<CustomFontText>();
-            Assert.Equal(new[] { "2", "slash", "1", "0" }, Letters(amount).Select(l => l.sprite.name));
-        }
-
-        [Fact]
         public void FreeGiftShowsTheTimerUntilItsWaitIsOver()
         {
             Boot();

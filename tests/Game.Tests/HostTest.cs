@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
+using CrimsonPlugins;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +37,17 @@ namespace Game.Tests
                 output.Append(GameHost.Run(line)).Append('\n');
             }
             return output.ToString();
+        }
+
+        protected static int Count(string text, string part)
+        {
+            return Regex.Matches(text, Regex.Escape(part)).Count;
+        }
+
+        // The player buys the VIP ticket; only a test may complete a purchase with the billing stand-in.
+        protected static void BuyVIP()
+        {
+            IAPManager.GetInstance().GetComponent<ProductManager>().CompletePurchaseForTest("VIPTicket", false);
         }
 
         // The child of t at path, names joined by '/'.

@@ -17,16 +17,5 @@ namespace Game.Tests
             Assert.Contains("ScoreAndCoins/LastScore: 0\n", shown);
             Assert.DoesNotContain("Error", log.ToString());
         }
-
-        [Fact]
-        public void LicencePanelShowsOnlyUntilAccepted()
-        {
-            Boot();
-            Assert.Contains("EULAPanel/Title:", Run("wait 1", "show"));
-            Run("click EULAManager.OnAcceptButtonClicked", "quit");
-
-            Boot();
-            Assert.DoesNotContain("EULAPanel", Run("wait 1", "show"));
-        }
     }
 }

@@ -1,6 +1,6 @@
 using System;
+using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,11 +22,6 @@ namespace Game.Tests
         void ReturnFromRun()
         {
             Run("click MainSceneController.OnStartButtonClick", "wait 2", "tap", "wait 10", "click ContinueSceneManager.OnNoThanksButtonClick", "wait 3");
-        }
-
-        static int Count(string text, string part)
-        {
-            return Regex.Matches(text, Regex.Escape(part)).Count;
         }
 
         [Fact]
@@ -56,7 +51,10 @@ namespace Game.Tests
         public void VideoButtonClaimsEarly(double minutesAgo, bool vip, string skin)
         {
             BootWithWaitStarted(minutesAgo);
-            if (vip) VIP.SetAccountAsVIP();
+            if (vip)
+            {
+                BuyVIP();
+            }
             string shown = Run("wait 1", "show");
             if (skin == null)
             {
@@ -203,16 +201,21 @@ namespace Game.Tests
         public void LicenceAcceptSignsInReadOpensLinkRunStartCounts()
         {
             Boot();
-            Run("wait 1", "click EULAManager.OnReadEULAClicked");
+            Assert.Contains("EULAPanel/Title:", Run("wait 1", "show"));
+            Run("click EULAManager.OnReadEULAClicked");
             Assert.Contains("OpenURL: https://example.com/eula", log.ToString());
             Assert.DoesNotContain("signed in", log.ToString());
-            Run("click EULAManager.OnAcceptButtonClicked");
+            Run("click EULAManager.OnAcceptButtonClicked", "quit");
             Assert.Contains("rankings: local player signed in", log.ToString());
 
+            // Accepted is kept across launches; a started run counts as accepted too.
+            Boot();
+            Assert.DoesNotContain("EULAPanel", Run("wait 1", "show"));
+            File.Delete(prefsPath);
             Boot();
             PlayerPrefsAdapter.TotalRunStartTimes = 1;
             Assert.DoesNotContain("EULAPanel", Run("wait 1", "show"));
-            Assert.Equal(2, Count(log.ToString(), "signed in"));
+            Assert.Equal(3, Count(log.ToString(), "signed in"));
         }
     }
 }

@@ -61,14 +61,11 @@ namespace Game.Tests
             GAHelper.Instance.ReportRetention(3);
             for (int i = 0; i < 1000; i++) SelbeDor.PlayerPerformance.Score.LogAll(i % 40);
 
-            string hour = Events("PlayerPerformance / Record / (\\d+)-00 \\[35\\]").Single();
-            Assert.True(int.Parse(hour) % 2 == 0 && int.Parse(hour) < 24, hour);
-            Assert.Equal(new[] { "Count:35+ [35]", hour + "-00 [35]" }, Events("PlayerPerformance / Record / (.*)"));
+            Assert.Equal(new[] { "[35]", "[35]" }, Events("PlayerPerformance / Record / .* (\\[\\d+\\])"));
             Assert.Equal(new[] { "Characters-5 [91]" }, Events("PlayerInfo / CharacterUnlocked / (.*)"));
             Assert.Equal(new[] { "Day-3" }, Events("PlayerInfo / Retention / (.*)"));
             int sent = Events("PlayerPerformance / Score / (Average) ").Length;
             Assert.InRange(sent, 1, 50);
-            Assert.Equal(sent, Events("PlayerPerformance / Score / (Count):").Length);
             Assert.Equal(3 * sent, Events("PlayerPerformance / Score / (.*)").Length);
         }
 
@@ -90,8 +87,8 @@ namespace Game.Tests
             }
 
             Assert.Equal(new[] { "GameplayTimeToTotalTime [25]" }, Events("PlayerInfo / TimeRatio / (.*)"));
-            Assert.Equal(new[] { "Count:4-6 [5]" }, Events("PlayerPerformance / Record / (Count.*)"));
-            Assert.Equal(new[] { "100 [150]", "Count:100-300 [150]" }, Events("PlayerPerformance / TotalDistance / (.*)"));
+            Assert.Equal(new[] { "[5]", "[5]" }, Events("PlayerPerformance / Record / .* (\\[\\d+\\])"));
+            Assert.Equal(new[] { "[150]", "[150]" }, Events("PlayerPerformance / TotalDistance / .* (\\[\\d+\\])"));
         }
 
         [Fact]

@@ -19,11 +19,6 @@ namespace Game.Tests
             PlayerPrefsAdapter.DunksCountForCharactersUnlocking = 1;
         }
 
-        static int Count(string text, string part)
-        {
-            return Regex.Matches(text, Regex.Escape(part)).Count;
-        }
-
         [Fact]
         public void DunkThenCrashThenNoThanksEndsTheRunWithItsResults()
         {
@@ -113,7 +108,7 @@ namespace Game.Tests
         public void VIPEndsTheRunWithoutAnInterstitial()
         {
             BootAfterTutorial();
-            VIP.SetAccountAsVIP();
+            BuyVIP();
             string menu = Run("wait 1", START, "wait 4", NO_THANKS, "wait 1", "show");
             Assert.Contains("scenes: Boot GameScene MainScene\n", menu);
             Assert.DoesNotContain("ads:", log.ToString());

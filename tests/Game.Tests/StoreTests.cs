@@ -179,7 +179,10 @@ namespace Game.Tests
             string store = OpenStore(() =>
             {
                 if (remote != null) RemoteSettings.Set("DrawPrices", remote);
-                if (vip) VIP.SetAccountAsVIP();
+                if (vip)
+                {
+                    BuyVIP();
+                }
                 PrizeMachine.GetPrizes().Take(prizesWon).ToList().ForEach(PlayerData.Instance.Unlock);
                 PlayerData.Instance.SetCoinsCount(coins);
             });

@@ -25,6 +25,5 @@ public static class HostHooks
         Time.Reset();
         Input.pending = Input.down = false;
         Random.InitState(0);
-        (Screen.width, Screen.height) = (1080, 1920);
     }
 }

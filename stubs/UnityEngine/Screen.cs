@@ -3,6 +3,6 @@ namespace UnityEngine;
 
 public static class Screen
 {
-    public static int width { get; internal set; } = 1080;
-    public static int height { get; internal set; } = 1920;
+    public static int width { get; } = 1080;
+    public static int height { get; } = 1920;
 }

@@ -24,6 +24,11 @@ public class CustomFontBlink : MonoBehaviour
     }
   }
 
+  private void OnDisable()
+  {
+    StopAllCoroutines();
+  }
+
   private IEnumerator ChangeColorCor()
   {
     while (true)

@@ -93,15 +93,16 @@ using UnityEngine.UI;
             def = DBProvider.GetCustomFontDefinition(prop.fontType);
         }
         /// <summary>
-        /// Order matters: SpawnWaterfalls destroys every child, old letters included, before
-        /// ClearLetters resets the list. Null text leaves the containers empty.
+        /// Order matters: ClearLetters destroys the old letters and their material copies while it can
+        /// still reach them, before SpawnWaterfalls destroys every child. Null text leaves the
+        /// containers empty.
         /// </summary>
         public void Refresh()
         {
             ReloadFontDefinition();
 
-            SpawnWaterfalls();
             ClearLetters();
+            SpawnWaterfalls();
             if (prop.textValue != null)
             {
                 DisplayText();
@@ -111,6 +112,7 @@ using UnityEngine.UI;
         {
             prop.debugIsHighlight = value;
             Refresh();
+            SetButtonState(value, prop.debugIsGrayscale);
         }
         /// <summary>
         /// Lays letters out left to right. With defaults (dynamicSpacing 10, staticSpacing 3,
@@ -295,12 +297,14 @@ using UnityEngine.UI;
                         if (spawnedLetter.letter != null)
                         {
 
+                            DestroyGameObject(spawnedLetter.letter.material);
                             DestroyGameObject(spawnedLetter.letter.gameObject);
 
                         }
                         if (spawnedLetter.outline != null)
                         {
 
+                            DestroyGameObject(spawnedLetter.outline.material);
                             DestroyGameObject(spawnedLetter.outline.gameObject);
 
                         }
@@ -311,7 +315,7 @@ using UnityEngine.UI;
             // The list is always replaced, never left null, because later loops iterate it.
             spawnedLetters = new List<SpawnedLetter>();
         }
-        private void DestroyGameObject(GameObject gameObject)
+        private void DestroyGameObject(UnityEngine.Object gameObject)
         {
             if (gameObject != null)
             {

@@ -88,8 +88,8 @@ public class FreeGift : MonoBehaviour
     var stringBuilder = new System.Text.StringBuilder();
     var timeLeft = lastGiftCollectedTime - System.DateTime.UtcNow;
     timeLeft = timeLeft.Add(TimeSpan.FromMinutes(CurrentTimeToGift));
-    // Only the Hours component is shown, so whole days are dropped; 25h 5m left shows 1:05:00.
-    stringBuilder.AppendFormat("{0}:{1:00}:{2:00}", timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
+    // Whole hours, days included; 25h 5m left shows 25:05:00.
+    stringBuilder.AppendFormat("{0}:{1:00}:{2:00}", (int)timeLeft.TotalHours, timeLeft.Minutes, timeLeft.Seconds);
     return stringBuilder.ToString();
   }
 }

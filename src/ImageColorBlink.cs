@@ -26,6 +26,11 @@ public class ImageColorBlink : MonoBehaviour
    }
   }
 
+  private void OnDisable()
+  {
+    StopAllCoroutines();
+  }
+
   private IEnumerator ChangeColorCor()
   {
     while (true)

@@ -93,6 +93,7 @@ namespace Game.Tests
             Assert.Equal(2.25f, Letters(label, "OutlinesWaterfall")[0].transform.localScale.x, 4);
             Assert.True(Letters(label)[0].material.GetColor("_BotColor").Equals(Red));
 
+            Material[] old = { Letters(label)[0].material, Letters(label, "OutlinesWaterfall")[0].material };
             label.prop.isOutline = false;
             label.prop.isGradient = true;
             label.prop.button = label.transform.parent.gameObject.AddComponent<ButtonWithStates>();
@@ -100,6 +101,8 @@ namespace Game.Tests
             label.Refresh();
             Frames(0.1f);
             Assert.False(At(label.transform, "OutlinesWaterfall").gameObject.activeSelf);
+            // The old letters' material copies go with them.
+            Assert.True(old.All(m => m == null));
             Material letter = Letters(label)[0].material;
             Assert.True(letter.GetColor("_BotColor").Equals(label.prop.botColor) && letter.GetColor("_HighlightColor").Equals(Color.black));
 
@@ -117,6 +120,11 @@ namespace Game.Tests
             blink.gameObject.SetActive(false);
             blink.gameObject.SetActive(true);
             Assert.True(label.prop.topColor.Equals(Red));
+            // Disabling the component alone stops its cycle too: one step per span once it is on again.
+            blink.enabled = false;
+            blink.enabled = true;
+            Frames(0.3f);
+            Assert.True(label.prop.topColor.Equals(Green));
         }
 
         [Fact]
@@ -282,6 +290,12 @@ namespace Game.Tests
             Assert.InRange(message.msgTr.localPosition.x, 50, 70);
             Frames(0.6f);
             Assert.Equal(Vector3.zero, message.msgTr.localPosition);
+
+            // Disabling the blink alone stops its cycle: one step per span once it is on again.
+            blinking.GetComponent<ImageColorBlink>().enabled = false;
+            blinking.GetComponent<ImageColorBlink>().enabled = true;
+            Frames(0.3f);
+            Assert.True(blinking.color.Equals(Green));
         }
 
         [Fact]

@@ -67,6 +67,7 @@ public class CharacterForLikePanel : MonoBehaviour
     /// </summary>
     private IEnumerator OpenFacebookPage()
     {
+        leftApp = false;
         Application.OpenURL("fb://page/1908747349371671");
         yield return new WaitForSeconds(1f);
         if (leftApp)
@@ -78,20 +79,18 @@ public class CharacterForLikePanel : MonoBehaviour
             Application.OpenURL("https://www.facebook.com/mascotdunks");
 
         }
-        // The pause flag is consumed only here, so a pause outside this coroutine stays set until
-        // the next click.
         fbCoroutine = null;
     }
 
     /// <summary>
-    /// The reward fires on a pause after the like was clicked. It fires again on every later pause,
-    /// because wasClicked is never reset.
+    /// The reward fires once, on the first return to the app after the like was clicked.
     /// </summary>
     void OnApplicationPause(bool isReturning)
     {
         leftApp = true;
         if (!isReturning && wasClicked)
         {
+            wasClicked = false;
             Reward();
         }
     }

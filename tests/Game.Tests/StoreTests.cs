@@ -62,8 +62,11 @@ namespace Game.Tests
         {
             Assert.Contains("Customization/Text", OpenStore(() => PlayerPrefsAdapter.DunksCountForCharactersUnlocking = 30));
             Assert.Contains("LikePanel/Text", Run(Clicks("CharactersScroll.Next", 1)));
+            // Without the app the web page opens, even after an earlier pause; when the app opens (the game pauses) it does not.
+            Run("pause", "resume", "click CharacterForLikePanel.OnLikeButtonClick", "wait 2");
             Run("click CharacterForLikePanel.OnLikeButtonClick", "pause", "wait 2");
             Assert.Contains("OpenURL: fb://page/1908747349371671\n", log.ToString());
+            Assert.Equal(1, Count(log.ToString(), "OpenURL: https://www.facebook.com/mascotdunks\n"));
             Assert.False(PlayerData.Instance.IsCharacterUnlocked(CharacterType.Puppy));
             Assert.Contains("Customization/Text", Run("resume", "wait 1", "show"));
             Assert.True(PlayerData.Instance.IsCharacterUnlocked(CharacterType.Puppy));

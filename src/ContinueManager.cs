@@ -10,6 +10,11 @@ public class ContinueManager : MonoBehaviour
         PlayerStateManager.OnPlayerStateChanged += OnStateChanged;
     }
 
+    void OnDestroy()
+    {
+        PlayerStateManager.OnPlayerStateChanged -= OnStateChanged;
+    }
+
     public void Restart()
     {
         used = false;

@@ -52,6 +52,11 @@ public class PlayerController : MonoBehaviour
         RefreshSkin();
     }
 
+    void OnDestroy()
+    {
+        playerCrash.Dispose();
+    }
+
     /// <summary>0 on the ground, rising to 1 through a jump, 1 while dunking.</summary>
     public float GetDunkFactor()
     {

@@ -1,19 +1,19 @@
 using UnityEngine;
 using UnityEngine.UI;
  
-public class PlayerCrash
+public class PlayerCrash : System.IDisposable
 {
     private System.Action onPlayerCrash = default;
  
     public PlayerCrash(System.Action onPlayerCrashCallback)
     {
         onPlayerCrash = onPlayerCrashCallback;
-        // Subscribing to a static event keeps this instance reachable, so the finalizer cannot run
-        // while it stays subscribed.
+        // Subscribing to a static event keeps this instance reachable, so its owner calls Dispose
+        // when it goes.
         PlayerStateManager.OnPlayerStateChanged += OnStateChanged;
     }
  
-    ~PlayerCrash()
+    public void Dispose()
     {
         PlayerStateManager.OnPlayerStateChanged -= OnStateChanged;
     }

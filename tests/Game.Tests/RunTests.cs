@@ -100,6 +100,9 @@ namespace Game.Tests
             string menu = Run("tap", "wait 8", "show");
             Assert.Contains("scenes: Boot GameScene MainScene\n", menu);
             Assert.Contains("ScoreAndCoins/LastScore: 2\n", menu);
+            // The crash listener goes with the player: a later crash reaches no old run.
+            UnityEngine.Object.DestroyImmediate(UnityEngine.Object.FindObjectOfType<PlayerController>().gameObject);
+            new PlayerStateManager().Execute(PlayerCommand.Crash);
             Assert.Equal(2, Count(log.ToString(), "SectionDeaths"));
             Assert.DoesNotContain("Error", log.ToString());
         }

@@ -31,7 +31,7 @@ public class CharacterForDunksInfo : MonoBehaviour
         dunksCountText.Refresh();
         // The fill keeps a 1% minimum so the bar is never fully empty. It also caps at full once
         // the score passes the price.
-        progressbar.fillAmount = Mathf.Clamp((float)PlayerPrefsAdapter.DunksCountForCharactersUnlocking / (float)GetNeededDunksFor(selectedCharacter), 0.01f, 1.0f);
+        progressbar.fillAmount = Mathf.Clamp((float)PlayerPrefsAdapter.DunksCountForCharactersUnlocking / GetNeededDunksFor(selectedCharacter), 0.01f, 1.0f);
         // A score equal to the price already counts as unlocked for claiming.
         if (GetNeededDunksFor(selectedCharacter) <= PlayerPrefsAdapter.DunksCountForCharactersUnlocking)
         {

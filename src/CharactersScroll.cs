@@ -277,7 +277,7 @@ public class CharactersScroll : MonoBehaviour, CharactersScrollItf, ISelectedCha
 
     private StoreCharacter CreateNewCharacter(CharacterType character)
     {
-        var storeCharacter = Instantiate(characterPrefab.gameObject, holder) as GameObject;
+        var storeCharacter = Instantiate(characterPrefab.gameObject, holder);
         StoreCharacter storeCharacterComponent = storeCharacter.GetComponent<StoreCharacter>();
         storeCharacterComponent.Init(character);
         storeCharacterComponent.transform.localPosition = Vector3.zero;

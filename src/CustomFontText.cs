@@ -204,7 +204,7 @@ using UnityEngine.UI;
             SpawnedLetter spawnedLetter = new SpawnedLetter();
             spawnedLetters.Add(spawnedLetter);
 
-            spawnedLetter.letter = (GameObject.Instantiate(Def.GetLetterPrefab(), lettersWaterfall) as GameObject).GetComponent<Image>();
+            spawnedLetter.letter = GameObject.Instantiate(Def.GetLetterPrefab(), lettersWaterfall).GetComponent<Image>();
             spawnedLetter.letter.sprite = letterSprites.letter;
             spawnedLetter.letter.transform.localScale = new Vector3(scaleVal, scaleVal, 1);
             // Each letter gets its own material copy, so its colours and lean do not change the
@@ -226,11 +226,11 @@ using UnityEngine.UI;
             // texture is read below.
             if (def.GetIsOutline())
             {
-                spawnedLetter.outline = (GameObject.Instantiate(Def.GetOutlinePrefab(), outlinesWaterfall) as GameObject).GetComponent<Image>();
+                spawnedLetter.outline = GameObject.Instantiate(Def.GetOutlinePrefab(), outlinesWaterfall).GetComponent<Image>();
                 spawnedLetter.outline.sprite = letterSprites.outline;
                 // Sizes the outline to match the letter on screen. An 80-high outline over a
                 // 64-high letter at scale 2 gives 2.5.
-                float outlineScaleVal = scaleVal * ((float)letterSprites.outline.texture.height / (float)letterSprites.letter.texture.height);
+                float outlineScaleVal = scaleVal * ((float)letterSprites.outline.texture.height / letterSprites.letter.texture.height);
                 spawnedLetter.outline.transform.localScale = new Vector3(outlineScaleVal, outlineScaleVal, 1);
                 spawnedLetter.outline.material = new Material(spawnedLetter.outline.material);
                 spawnedLetter.outline.material.SetColor("_Color", prop.outlineColor);

@@ -18,7 +18,7 @@ public class NewTrickUnlockedPopup : MonoBehaviour
   public void Display(TrickInfo trickInfo)
   {
     // A new copy of the trick name is made on each Display and destroyed on Hide.
-    trickName = Instantiate(trickInfo.DunkName, Vector3.zero, Quaternion.identity, trickNameSpawnPoint) as GameObject;
+    trickName = Instantiate(trickInfo.DunkName, Vector3.zero, Quaternion.identity, trickNameSpawnPoint);
     trickName.transform.localPosition = Vector3.zero;
     Show();
   }

@@ -318,7 +318,7 @@ public class NewTrickUnlocker : MonoBehaviour
   {
     // Fraction of the wait elapsed; 30 of 60 minutes gives 0.5, and it can pass 1 when the wait is
     // over.
-    return (float)((float)TimeElapsedFromLastTrickUnlocked.TotalSeconds / TimeSpanToNextTrick.TotalSeconds);
+    return (float)(TimeElapsedFromLastTrickUnlocked.TotalSeconds / TimeSpanToNextTrick.TotalSeconds);
   }
 
   private enum RightContentType

@@ -26,7 +26,7 @@ public class NextDrawProgressbar : MonoBehaviour
     {
         // The fill keeps a 2% minimum so the bar stays visible at zero coins, and it caps when
         // coins exceed the cost.
-        progressBarFill.fillAmount = Mathf.Clamp((float)PlayerData.Instance.GetCoinsCount() / (float)drawCost, MIN_VALUE, MAX_VALUE);
+        progressBarFill.fillAmount = Mathf.Clamp((float)PlayerData.Instance.GetCoinsCount() / drawCost, MIN_VALUE, MAX_VALUE);
         // Shows coins/cost, e.g. "150/200".
         fillAmountText.prop.textValue = string.Format(FILL_AMOUNT_FORMAT, PlayerData.Instance.GetCoinsCount(), drawCost);
         fillAmountText.Refresh();

@@ -55,7 +55,7 @@ public class SectionsFactory : MonoBehaviour
     {
         Section section = sections.FirstOrDefault(x => x.SectionName == name);
 
-        Section instantiatedSection = (Instantiate(section.gameObject, transform) as GameObject).GetComponent<Section>();
+        Section instantiatedSection = Instantiate(section.gameObject, transform).GetComponent<Section>();
 
         return instantiatedSection;
     }

@@ -227,7 +227,6 @@ public class CharactersScroll : MonoBehaviour, CharactersScrollItf, ISelectedCha
             Clear();
         }
         var alreadyCreatedStoreCharacter = AddCharacterAsNext(SelectedCharacterType);
-        SelectedCharacterType = SelectedCharacterType;
         SelectedCharacterVisual = alreadyCreatedStoreCharacter;
         destinationCharacterType = SelectedCharacterType;
         destinationVisualCharacter = alreadyCreatedStoreCharacter;

@@ -7,8 +7,7 @@ public class DBProvider : MonoBehaviour
     /// </summary>
     public static CustomFontDefinition GetCustomFontDefinition(CustomFontText.CustomFontType fontType)
     {
-        CustomFontDefinition result = Resources.Load<CustomFontDefinition>("DBs/CustomFonts/" + fontType.ToString());
-        return result;
+        return Resources.Load<CustomFontDefinition>("DBs/CustomFonts/" + fontType.ToString());
     }
     public static ImageFromButtonAdjusterDefinition GetImageFromButtonAdjusterDefinition()
     {

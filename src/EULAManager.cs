@@ -51,7 +51,7 @@ public class EULAManager : MonoBehaviour
   {
     get
     {
-      return Convert.ToBoolean(PlayerPrefs.GetInt("EULA_ACCEPTATION", 0));;
+      return Convert.ToBoolean(PlayerPrefs.GetInt("EULA_ACCEPTATION", 0));
     }
     set
     {

@@ -79,8 +79,7 @@ public class FreeGift : MonoBehaviour
 
   private void RefreshTimer()
   {
-    var text = GetTimeLeft();
-    timerText.text = text;
+    timerText.text = GetTimeLeft();
   }
 
   private string GetTimeLeft()

@@ -26,39 +26,38 @@ public class IAPGameImplementation : MonoBehaviour
 
     static IAPGameImplementation()
     {
-        List<MascotToProduct> mascotToProductList = new List<MascotToProduct>();
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Bull, IAPs.WildCow));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Coyote, IAPs.Coyote));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Puppy, IAPs.Puppy));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Buck, IAPs.Deer));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Insect, IAPs.Insect));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Knight, IAPs.Knight));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Astronaut, IAPs.Astronaut));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Bear, IAPs.Bear));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Bison, IAPs.Bison));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Cat, IAPs.WildCat));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Condor, IAPs.Griffon));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Diablo, IAPs.Diablo));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Horse, IAPs.Horse));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Pitbull, IAPs.Pitbull));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Robot, IAPs.Robot));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Teddy, IAPs.Teddy));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Grizzly, IAPs.WildBear));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Hawk, IAPs.WildHawk));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Martin, IAPs.Player));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Ninja, IAPs.Ninja));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Badger, IAPs.Badger));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Youtuber, IAPs.Youtuber));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Panda, IAPs.Panda));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.TheBoss, IAPs.TheBoss));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.LeBaller, IAPs.Dunker));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Zombie, IAPs.Zombie));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Aries, IAPs.Aries));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Batman, IAPs.Batman));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Superman, IAPs.Superman));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Gorilla, IAPs.Gorilla));
-        mascotToProductList.Add(new MascotToProduct(CharacterType.Pelican, IAPs.Pelican));
-        mascotToProduct = mascotToProductList;
+        mascotToProduct = new List<MascotToProduct>();
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Bull, IAPs.WildCow));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Coyote, IAPs.Coyote));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Puppy, IAPs.Puppy));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Buck, IAPs.Deer));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Insect, IAPs.Insect));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Knight, IAPs.Knight));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Astronaut, IAPs.Astronaut));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Bear, IAPs.Bear));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Bison, IAPs.Bison));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Cat, IAPs.WildCat));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Condor, IAPs.Griffon));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Diablo, IAPs.Diablo));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Horse, IAPs.Horse));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Pitbull, IAPs.Pitbull));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Robot, IAPs.Robot));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Teddy, IAPs.Teddy));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Grizzly, IAPs.WildBear));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Hawk, IAPs.WildHawk));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Martin, IAPs.Player));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Ninja, IAPs.Ninja));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Badger, IAPs.Badger));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Youtuber, IAPs.Youtuber));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Panda, IAPs.Panda));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.TheBoss, IAPs.TheBoss));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.LeBaller, IAPs.Dunker));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Zombie, IAPs.Zombie));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Aries, IAPs.Aries));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Batman, IAPs.Batman));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Superman, IAPs.Superman));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Gorilla, IAPs.Gorilla));
+        mascotToProduct.Add(new MascotToProduct(CharacterType.Pelican, IAPs.Pelican));
     }
 
     public static IAPs GetProductNameFromMascot(CharacterType mascot)

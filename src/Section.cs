@@ -93,8 +93,7 @@ public class Section : MonoBehaviour
         {
             // Every child of the holder is expected to carry an ActionObject; a child without one
             // adds null.
-            ActionObject ao = actionObjectsHolder.GetChild(i).GetComponent<ActionObject>();
-            actionObjects.Add(ao);
+            actionObjects.Add(actionObjectsHolder.GetChild(i).GetComponent<ActionObject>());
         }
     }
 }

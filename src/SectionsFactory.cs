@@ -55,9 +55,7 @@ public class SectionsFactory : MonoBehaviour
     {
         Section section = sections.FirstOrDefault(x => x.SectionName == name);
 
-        Section instantiatedSection = Instantiate(section.gameObject, transform).GetComponent<Section>();
-
-        return instantiatedSection;
+        return Instantiate(section.gameObject, transform).GetComponent<Section>();
     }
 
     private void DestroySection(Section section)

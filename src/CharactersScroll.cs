@@ -80,9 +80,9 @@ public class CharactersScroll : MonoBehaviour, CharactersScrollItf, ISelectedCha
     {
         if (!IsLastCharacter())
         {
-            var ifAlreadyExist = AddCharacterAsNext(scrollOrder[GetCurrentCharacterIndex() + 1]);
-            destinationCharacterType = ifAlreadyExist.Type;
-            ScrollDistance(RightScrollDistance, ifAlreadyExist);
+            var nextCharacter = AddCharacterAsNext(scrollOrder[GetCurrentCharacterIndex() + 1]);
+            destinationCharacterType = nextCharacter.Type;
+            ScrollDistance(RightScrollDistance, nextCharacter);
         }
         else
         {
@@ -96,9 +96,9 @@ public class CharactersScroll : MonoBehaviour, CharactersScrollItf, ISelectedCha
         {
             // The target is found by position in scrollOrder and created on demand if it has no
             // visual yet.
-            var ifAlreadyExist = AddCharacterAsPrevious(scrollOrder[GetCurrentCharacterIndex() - 1]);
-            destinationCharacterType = ifAlreadyExist.Type;
-            ScrollDistance(LeftScrollDistance, ifAlreadyExist);
+            var previousCharacter = AddCharacterAsPrevious(scrollOrder[GetCurrentCharacterIndex() - 1]);
+            destinationCharacterType = previousCharacter.Type;
+            ScrollDistance(LeftScrollDistance, previousCharacter);
         }
         else
         {

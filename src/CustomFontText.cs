@@ -297,15 +297,15 @@ using UnityEngine.UI;
                         if (spawnedLetter.letter != null)
                         {
 
-                            DestroyGameObject(spawnedLetter.letter.material);
-                            DestroyGameObject(spawnedLetter.letter.gameObject);
+                            DestroyObject(spawnedLetter.letter.material);
+                            DestroyObject(spawnedLetter.letter.gameObject);
 
                         }
                         if (spawnedLetter.outline != null)
                         {
 
-                            DestroyGameObject(spawnedLetter.outline.material);
-                            DestroyGameObject(spawnedLetter.outline.gameObject);
+                            DestroyObject(spawnedLetter.outline.material);
+                            DestroyObject(spawnedLetter.outline.gameObject);
 
                         }
                     }
@@ -315,18 +315,18 @@ using UnityEngine.UI;
             // The list is always replaced, never left null, because later loops iterate it.
             spawnedLetters = new List<SpawnedLetter>();
         }
-        private void DestroyGameObject(UnityEngine.Object gameObject)
+        private void DestroyObject(UnityEngine.Object target)
         {
-            if (gameObject != null)
+            if (target != null)
             {
                 // Destroy is only allowed in play mode. Edit mode needs DestroyImmediate.
                 if (Application.isPlaying)
                 {
-                    Destroy(gameObject);
+                    Destroy(target);
                 }
                 else
                 {
-                    DestroyImmediate(gameObject);
+                    DestroyImmediate(target);
                 }
             }
         }
@@ -341,7 +341,7 @@ using UnityEngine.UI;
             }
             foreach (GameObject child in childs)
             {
-                DestroyGameObject(child);
+                DestroyObject(child);
             }
 
             outlinesWaterfall = new GameObject().transform;

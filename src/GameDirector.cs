@@ -216,11 +216,10 @@ public class GameDirector : MonoBehaviour, IPlayFabSceneDirector, IMainSceneDire
         mainSceneManager.OnOptionsSceneEnter();
     }
 
-    void OnVIPExplainLoadedFromMain(VIPExplainSceneManager VIPExplainSceneManager)
+    void OnVIPExplainLoadedFromMain(VIPExplainSceneManager vipExplainSceneManager)
     {
-        // Qualified with global:: because the parameter name hides the type name.
-        global::VIPExplainSceneManager.OnEnter -= OnVIPExplainLoadedFromMain;
-        VIPExplainSceneManager.Init(this);
+        VIPExplainSceneManager.OnEnter -= OnVIPExplainLoadedFromMain;
+        vipExplainSceneManager.Init(this);
         mainSceneManager.OnVIPExplainSceneEnter();
     }
 
